@@ -132,7 +132,7 @@ namespace ListingClientSociete.Tests
             Inserer("Durand", "Anne");
             Inserer("Petit", "Luc");
             SingletonClients.ListeClients.ChargerClient();
-            object[] Avant = Table()[1].ItemArray;
+            object[][] Avant = Table().Cast<DataRow>().Select(Row => Row.ItemArray).ToArray();
 
             // As Formulaire edits the client chosen in the list, then saves it.
             Client C = SingletonClients.ListeClients.Tableau[1];
@@ -140,10 +140,9 @@ namespace ListingClientSociete.Tests
             C.Ville = "Lyon";
             SingletonClients.ListeClients.ModifierClientBDD(C.NumClient, C);
 
-            Assert.Equal(new[] { "Martin", "Moreau", "Petit" }, Noms());
-            object[] Apres = Table()[1].ItemArray;
-            Assert.Equal(Avant.Select((Valeur, i) => i == 1 ? "Moreau" : i == 3 ? "Lyon" : Valeur), Apres);
-            Assert.Equal("Paris", Table()[0]["Ville"]);
+            Avant[1][1] = "Moreau";
+            Avant[1][3] = "Lyon";
+            Assert.Equal(Avant, Table().Cast<DataRow>().Select(Row => Row.ItemArray));
             Assert.Equal("Moreau Anne", SingletonClients.ListeClients.Tableau[1].NomComplet);
         }
 
