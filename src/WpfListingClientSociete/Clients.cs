@@ -74,8 +74,6 @@ namespace WpfListingClientSociete
             // loaded so NewRow gets the column layout that indexes 1 to 13 rely on.
             DataAdapter.Fill(DSet, "Clients");
 
-            Tableau = new Client[0];
-
             DataRow newRow = DSet.Tables[0].NewRow();
 
             // Indexes follow the table's column order: 0 is NumeroClient, and 1 to 13 run from Nom
@@ -176,6 +174,7 @@ namespace WpfListingClientSociete
 
             DataAdapter.Update(DSet.Tables[0]);
 
+            Tableau = new Client[0];
             // Reload so Tableau matches the table, including the NumeroClient of the new row.
             this.ChargerClient();
             if (cUpdateHandler != null)
@@ -195,8 +194,6 @@ namespace WpfListingClientSociete
             DataSet DSet = new DataSet();
 
             DataAdapter.Fill(DSet, "Clients");
-
-            Tableau = new Client[0];
 
             DataRow newRow = DSet.Tables[0].Rows[0];
 
@@ -294,6 +291,7 @@ namespace WpfListingClientSociete
             // Update runs UpdateCommand once for each row left in the Modified state.
             DataAdapter.Update(DSet.Tables[0]);
 
+            Tableau = new Client[0];
             this.ChargerClient();
 
             if (cUpdateHandler != null)
