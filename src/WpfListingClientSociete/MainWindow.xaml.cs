@@ -22,7 +22,7 @@ namespace WpfListingClientSociete
 
         }
 
-        private void button1_Click(object sender, System.Windows.RoutedEventArgs e)
+        private void btnAjouter_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             Formulaire f = new Formulaire();
             f.Show();
