@@ -6,7 +6,7 @@ namespace WpfListingClientSociete
     public partial class Formulaire : System.Windows.Window
     {
         private bool pModeAjout;
-        private int pNumClient;
+        private int pIndexClient;
         Client C = new Client();
 
         /// <summary>
@@ -23,19 +23,19 @@ namespace WpfListingClientSociete
         }
 
         /// <summary>
-        /// aNumClient is a position in Tableau, not a NumeroClient. It is used only to pick the
+        /// aIndexClient is a position in Tableau, not a NumeroClient. It is used only to pick the
         /// Client to edit.
         /// </summary>
-        public Formulaire(int aNumClient)
+        public Formulaire(int aIndexClient)
         {
             pModeAjout = false;
-            pNumClient = aNumClient;
+            pIndexClient = aIndexClient;
             InitializeComponent();
-            if (pNumClient >= 0)
+            if (pIndexClient >= 0)
             {
                 // The controls edit this shared Client directly. Changes reach Tableau as soon as
                 // a binding updates, whether or not Enregistrer is clicked.
-                C = WpfListingClientSociete.SingletonClients.ListeClients.Tableau[pNumClient];
+                C = WpfListingClientSociete.SingletonClients.ListeClients.Tableau[pIndexClient];
                 
             }
             grdAjout.DataContext = C;
