@@ -392,7 +392,7 @@ namespace WpfListingClientSociete
 
             DataAdapter.DeleteCommand.Parameters.Add(parameterId);
 
-            int cpt = DataAdapter.Update(DSet.Tables[0]);
+            DataAdapter.Update(DSet.Tables[0]);
             this.ChargerClient();
 
             if (cUpdateHandler != null)
